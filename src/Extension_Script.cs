@@ -22,7 +22,7 @@ public static class Extension_Script
         AS.outputAudioMixerGroup = SettingControl_Script.MainMixer.FindMatchingGroups("Sound")[0];
         AS.Play();
         IEanimation_Script IE = PlaySoundObject.AddComponent<IEanimation_Script>();
-        IE.IESoundPlay = IE.Sound_Play();
+        IE.IESoundPlay = IEanimation_Script.Sound_Play(IE);
         IE.StartCoroutine(IE.IESoundPlay);
         return PlaySoundObject.transform;
     }
@@ -34,7 +34,7 @@ public static class Extension_Script
         VFX.visualEffectAsset = vfx;
         VFX.SendEvent("OneShotBurst");
         IEanimation_Script IE = BurstObject.AddComponent<IEanimation_Script>();
-        IE.IEVFXPlay = IE.VFX_Play();
+        IE.IEVFXPlay = IEanimation_Script.VFX_Play(IE);
         IE.StartCoroutine(IE.IEVFXPlay);
         return BurstObject.transform;
     }
@@ -200,7 +200,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_MovetoByTime(pos, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_MovetoByTime(IE, pos, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void MoveToByDistance(this Transform t, Vector3 pos, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -215,7 +215,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_MovetoByDistance(pos, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_MovetoByDistance(IE, pos, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void LocalMovetoByTime(this Transform t, Vector3 pos, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -231,7 +231,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_LocalMovetoByTime(pos, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_LocalMovetoByTime(IE, pos, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void LocalMoveToByDistance(this Transform t, Vector3 pos, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -246,7 +246,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_LocalMovetoByDistance(pos, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_LocalMovetoByDistance(IE, pos, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void FollowMouseDrag(this Transform t, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -261,7 +261,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_FollowMouseDrag(SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_FollowMouseDrag(IE, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void FollowMouseDragWithRange(this Transform t, Vector3 pos1, Vector3 pos2, float SpeedTreshold = 0, 
         UnityEvent Updateevent = null, UnityEvent Endevent = null)
@@ -277,7 +277,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_FollowMouseDragWithRange(pos1, pos2, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_FollowMouseDragWithRange(IE, pos1, pos2, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void FollowMouseDragWithRange(this Transform t, Vector3 pos1, Vector3 pos2,Vector3 distance, float SpeedTreshold = 0,
         UnityEvent Updateevent = null, UnityEvent Endevent = null)
@@ -293,7 +293,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransPosMoveTo);
         }
-        IE.IETransPosMoveTo = IE.TransPos_FollowMouseDragWithRange(pos1, pos2, distance, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
+        IE.IETransPosMoveTo = IEanimation_Script.TransPos_FollowMouseDragWithRange(IE, pos1, pos2, distance, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransPosMoveTo);
     }
     public static void ScaletoByTime(this Transform t, Vector3 scale, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -308,7 +308,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransScaleTo);
         }
-        IE.IETransScaleTo = IE.TransScale_ScaletoByTime(scale, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransScaleTo);
+        IE.IETransScaleTo = IEanimation_Script.TransScale_ScaletoByTime(IE, scale, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransScaleTo);
     }
     public static void ScaleToByDistance(this Transform t, Vector3 scale, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -323,7 +323,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransScaleTo);
         }
-        IE.IETransScaleTo = IE.TransScale_ScaletoByDistance(scale, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransScaleTo);
+        IE.IETransScaleTo = IEanimation_Script.TransScale_ScaletoByDistance(IE, scale, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransScaleTo);
     }
     public static void RotatetoByTime(this Transform t, Vector3 rotate, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -338,7 +338,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransRotateTo);
         }
-        IE.IETransRotateTo = IE.TransRoatate_RotatetoByTime(rotate, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransRotateTo);
+        IE.IETransRotateTo = IEanimation_Script.TransRoatate_RotatetoByTime(IE, rotate, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransRotateTo);
     }
     public static void RotateToByDistance(this Transform t, Vector3 rotate, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -353,7 +353,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransRotateTo);
         }
-        IE.IETransRotateTo = IE.TransRotate_RotatetoByDistance(rotate, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransRotateTo);
+        IE.IETransRotateTo = IEanimation_Script.TransRotate_RotatetoByDistance(IE, rotate, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IETransRotateTo);
     }
     //11 Color module Coroutine
     public static void ColortoByTime(this SpriteRenderer s, Color c, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
@@ -370,7 +370,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IESpriteColorTo);
         }
-        IE.IESpriteColorTo = IE.Sprite_ColortoByTime(c, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
+        IE.IESpriteColorTo = IEanimation_Script.Sprite_ColortoByTime(IE, c, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
     }
     public static void ColorToByDistance(this SpriteRenderer s, Color c, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -385,7 +385,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IESpriteColorTo);
         }
-        IE.IESpriteColorTo = IE.Sprite_ColortoByDistance(c, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
+        IE.IESpriteColorTo = IEanimation_Script.Sprite_ColortoByDistance(IE, c, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
     }
     public static void OpacitytoByTime(this SpriteRenderer s, float opacity, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -400,7 +400,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IESpriteColorTo);
         }
-        IE.IESpriteColorTo = IE.Sprite_OpacitytoByTime(opacity, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
+        IE.IESpriteColorTo = IEanimation_Script.Sprite_OpacitytoByTime(IE, opacity, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
     }
     public static void OpacityToByDistance(this SpriteRenderer s, float opacity, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
@@ -415,7 +415,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IESpriteColorTo);
         }
-        IE.IESpriteColorTo = IE.Sprite_OpacitytoByDistance(opacity, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
+        IE.IESpriteColorTo = IEanimation_Script.Sprite_OpacitytoByDistance(IE, opacity, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IESpriteColorTo);
     }
     public static void MattFloatToByTime(this SpriteRenderer s,string para, float value, float time = 1, 
         AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
@@ -431,7 +431,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IEMattFloatTo);
         }
-        IE.IEMattFloatTo = IE.Matt_FloatToByTime(s.material, para, value, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IEMattFloatTo);
+        IE.IEMattFloatTo = IEanimation_Script.Matt_FloatToByTime(IE, s.material, para, value, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IEMattFloatTo);
     }
     public static void MattFloatToByDistance(this SpriteRenderer s, string para, float value, float SpeedTreshold = 0,
         UnityEvent Updateevent = null, UnityEvent Endevent = null)
@@ -447,7 +447,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IEMattFloatTo);
         }
-        IE.IEMattFloatTo = IE.Matt_FloatToByDistance(s.material,para, value, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IEMattFloatTo);
+        IE.IEMattFloatTo = IEanimation_Script.Matt_FloatToByDistance(IE, s.material,para, value, SpeedTreshold, Updateevent, Endevent); IE.StartCoroutine(IE.IEMattFloatTo);
     }
     public static void UpdateStart(this Transform t, UnityEvent UpdateEvent, UnityEvent Endevent = null)
     {
@@ -462,7 +462,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IEUpdate);
         }
-        IE.IEUpdate = IE.Event_Update(UpdateEvent, Endevent); IE.StartCoroutine(IE.IEUpdate);
+        IE.IEUpdate = IEanimation_Script.Event_Update(IE, UpdateEvent, Endevent); IE.StartCoroutine(IE.IEUpdate);
     }
     public static void UpdateStop(this Transform t)
     {

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh player for one test, its save folder and Steam cloud in a temp folder.
+/// </summary>
+public sealed class Game : IDisposable
+{
+    public readonly Player Player = new Player();
+    public readonly string Dir = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+    public string SaveFile => Path.Combine(Dir, "Save", "Save");
+    public string CloudFile => Path.Combine(Dir, "Cloud", "Save");
+
+    public Game()
+    {
+        Directory.CreateDirectory(Path.Combine(Dir, "Save"));
+        Directory.CreateDirectory(Path.Combine(Dir, "Cloud"));
+        Extension_Script.SaveFilePath = Path.Combine(Dir, "Save") + "/";
+        Environment.SetEnvironmentVariable("STEAM_CLOUD_DIR", Path.Combine(Dir, "Cloud"));
+        SubFunction.currentlevelshow = 0;
+        SubFunction.PuzzleFullView = false;
+        PuzzleController_Script.Isdraging = false;
+        InteractStaticFunction_Script.PageChange = null;
+        PlayerLoop.QuitRequested = false;
+        Input.SetButton(false);
+        Screen.SetResolution(1920, 1080, true, 60);
+    }
+    public void Dispose()
+    {
+        Directory.Delete(Dir, true);
+    }
+
+    /// <summary>Scene 1 loaded and its choose page in.</summary>
+    public Game Started()
+    {
+        Player.Scene(1);
+        Player.Wait(1.5f);
+        return this;
+    }
+    /// <summary>A save whose first levels are cleared.</summary>
+    public static string SaveJson(int cleared, string video = "", string sound = "")
+    {
+        string levels = string.Join(",", Enumerable.Range(0, Scenes.LevelCount).Select(i => $"{{\"ClearedSD\":{(i < cleared ? "true" : "false")}}}"));
+        return $"{{\"GameSD\":{{\"LevelSD\":[{levels}]}},\"DefaultSD\":{{\"VideoSD\":{{{video}}},\"SoundSD\":{{{sound}}}}}}}";
+    }
+
+    public static Transform Find(string path) => GameObject.Find(path.Split('/')[0]).transform.Find(path.Substring(path.IndexOf('/') + 1));
+    public static T Get<T>(string path) => Find(path).GetComponent<T>();
+    public static CustomSaveData_Script Save => CustomSaveData_Script.staticsd;
+
+    public void MoveTo(Vector3 world)
+    {
+        Player.Move(world.x * 100 + 960, world.y * 100 + 540);
+    }
+    public void Click(Transform t)
+    {
+        MoveTo(t.position);
+        Player.Down();
+        Player.Up();
+    }
+    public void Click(string path) => Click(Find(path));
+    /// <summary>Drags from one point to another, holding long enough to follow.</summary>
+    public void Drag(Vector3 from, Vector3 to)
+    {
+        MoveTo(from);
+        Player.Down();
+        MoveTo(to);
+        Player.Wait(0.6f);
+        Player.Up();
+    }
+    public static float Hover(Transform t) => t.GetComponent<SpriteRenderer>().material.GetFloat("_ButtonHover");
+}
