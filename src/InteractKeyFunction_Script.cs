@@ -40,8 +40,8 @@ public class InteractKeyFunction_Script : InterractKey_Script
 
     public void Space_FullViewMode()
     {
-        //谜题组件不能存在子物体
-        if (gameObject.GetComponent<Collider2D>().enabled && SubFunction.levelpage.Find("PuzzleTex").childCount == 0)
+        //谜题组件不能存在子物体；全屏时按钮已隐藏，仍可退出
+        if ((gameObject.GetComponent<Collider2D>().enabled || SubFunction.PuzzleFullView) && SubFunction.levelpage.Find("PuzzleTex").childCount == 0)
         {
             if (!SubFunction.PuzzleFullView)//进入调用
             {
