@@ -45,7 +45,11 @@ namespace Steamworks
             pbAchieved = set.Contains(pchName) || Stored.Contains(pchName);
             return true;
         }
-        public static bool SetAchievement(string pchName) => set.Add(pchName) || true;
+        public static bool SetAchievement(string pchName)
+        {
+            set.Add(pchName);
+            return true;
+        }
         /// <summary>Writes the achievements set since the last store to the folder.</summary>
         public static bool StoreStats()
         {

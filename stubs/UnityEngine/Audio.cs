@@ -30,10 +30,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-    public class AudioMixerGroup : Object
-    {
-        public AudioMixer audioMixer { get; internal set; }
-    }
+    public class AudioMixerGroup : Object { }
 
     public class AudioMixer : Object
     {
@@ -47,7 +44,7 @@ namespace UnityEngine.Audio
             using var doc = JsonDocument.Parse(File.ReadAllText(file));
             foreach (JsonElement g in doc.RootElement.GetProperty("Groups").EnumerateArray())
             {
-                m.groups.Add(new AudioMixerGroup { name = g.GetString(), audioMixer = m });
+                m.groups.Add(new AudioMixerGroup { name = g.GetString() });
             }
             foreach (JsonProperty p in doc.RootElement.GetProperty("Exposed").EnumerateObject())
             {

@@ -179,7 +179,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time => (float)PlayerLoop.time;
-        public static float deltaTime => 1f / PlayerLoop.FrameRate;
     }
 
     public static class Debug
