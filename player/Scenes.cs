@@ -114,7 +114,7 @@ public static class Scenes
         var data = Make("DataPlaceHolder", null, 0, 0).AddComponent<DataPlaceHolder_Script>();
         data.PuzzleShardSample = shard;
         data.LevelList = new LevelDataHold[LevelCount];
-        int[][] sizes = { new[] { 1920, 1080 }, new[] { 1440, 1080 }, new[] { 2400, 1080 } };
+        int[][] sizes = { new[] { 1920, 1080 }, new[] { 1440, 1080 }, new[] { 1920, 864 } };
         int[][] grids = { new[] { 2, 2 }, new[] { 3, 2 }, new[] { 3, 3 }, new[] { 4, 3 } };
         for (int i = 0; i < LevelCount; i++)
         {

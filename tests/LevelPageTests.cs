@@ -228,7 +228,7 @@ public class LevelPageTests
         PuzzleController_Script.PuzzleShardCurrentValueChange(shards[0], shards[11]);
         Assert.False(PuzzleController_Script.PuzzleShardCompleteCheck());
 
-        //wider than 16:9 (2400x1080, 3x3) keeps the width; narrower (1440x1080, 3x2) keeps the height
+        //wider than 16:9 (1920x864, 3x3) keeps the width; narrower (1440x1080, 3x2) keeps the height
         PuzzleController_Script.PuzzleIndex = 2;
         PuzzleController_Script.PuzzleShardRegularGenerate(board);
         Assert.Equal((-6.4f, -2.88f), (PuzzleController_Script.PosSort[0].x, PuzzleController_Script.PosSort[0].y), new Close());
