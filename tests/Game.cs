@@ -73,5 +73,14 @@ public sealed class Game : IDisposable
         Player.Wait(0.6f);
         Player.Up();
     }
+    /// <summary>What the action prints to the console.</summary>
+    public static string Output(Action action)
+    {
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
+        return log.ToString();
+    }
     public static float Hover(Transform t) => t.GetComponent<SpriteRenderer>().material.GetFloat("_ButtonHover");
 }

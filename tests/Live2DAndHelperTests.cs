@@ -40,11 +40,8 @@ public class Live2DAndHelperTests
         Assert.Equal(angle.DefaultValue, angle.Value);
         Assert.Null(angle.GetComponent<Live2DPara_Script>());
 
-        var log = new StringWriter();
-        System.Console.SetOut(log);
-        Live2DPara_Script.Live2D_ParaSet(model, "ParamMissing", 1);
-        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("Can not Find the ParamMissing Paramter", log.ToString());
+        string log = Game.Output(() => Live2DPara_Script.Live2D_ParaSet(model, "ParamMissing", 1));
+        Assert.Contains("Can not Find the ParamMissing Paramter", log);
         Assert.Empty(model.GetComponentsInChildren<Live2DPara_Script>());
     }
 

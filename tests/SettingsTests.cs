@@ -12,15 +12,6 @@ public class SettingsTests
 {
     const string UI = "Scene/MainPage/UI/";
 
-    static string Output(Action action)
-    {
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { action(); }
-        finally { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
-        return log.ToString();
-    }
-
     [Fact]
     public void J2_CloudSaveWinsAndIsCopiedToTheLocalFile()
     {
@@ -90,7 +81,7 @@ public class SettingsTests
     public void J14_StoreOpensTheStorePageInTheOverlay()
     {
         using var g = new Game().Started();
-        string output = Output(() => g.Click(UI + "Store"));
+        string output = Game.Output(() => g.Click(UI + "Store"));
         Assert.Contains("Steam overlay: " + DataPlaceHolder_Script.odata.WebUrp, output);
     }
 

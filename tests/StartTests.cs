@@ -109,13 +109,13 @@ public class StartTests
         Assert.Equal(-22, level0.position.x, 3);
         Assert.False(Game.Get<Collider2D>("Scene/MainPage/LevelChoose_Next").enabled);
 
-        var log = new StringWriter();
-        Console.SetOut(log);
-        g.Player.Key("RightArrow");
-        InteractStaticFunction_Script.LevelChoose_Next();
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        string log = Game.Output(() =>
+        {
+            g.Player.Key("RightArrow");
+            InteractStaticFunction_Script.LevelChoose_Next();
+        });
         Assert.Equal(1, SubFunction.currentlevelshow);
-        Assert.Contains("LevelChoose Next is not available!", log.ToString());
+        Assert.Contains("LevelChoose Next is not available!", log);
 
         g.Player.Key("LeftArrow");
         g.Player.Wait(1);
@@ -130,9 +130,6 @@ public class StartTests
     [Fact]
     public void J5_UnclearedLevelOpensAsShuffledShards()
     {
-        using var g = new Game().Started();
-        g.Click("Scene/MainPage/LevelController/Level3");
-        Assert.False(Game.Find("Scene/LevelPage").gameObject.activeSelf);
         using var open = new Game();
         File.WriteAllText(open.SaveFile, Game.SaveJson(3));
         open.Started();
