@@ -18,7 +18,7 @@ using UnityEngine.VFX;
 /// </summary>
 public static class Scenes
 {
-    public const int LevelCount = 24;
+    public static int LevelCount = 24;   //测试也会搭建其他关卡数
 
     //空白占位图：每单位100像素
     public static Sprite Blank(string name, int width, int height)

@@ -593,6 +593,7 @@ public class SubFunction
 
         int startint = (currentlevelshow * maxlevelshow);
         int endint = startint + maxlevelshow;
+        if (endint >= chooselist.childCount) { endint = chooselist.childCount; }
 
         for (int i = startint; i < endint; i++)   //Puzzle Fade Out 
         {
@@ -637,7 +638,7 @@ public class SubFunction
 
         for (int i = startint; i < endint; i++)
         {
-            LevelChoose_FadeIn(chooselist.GetChild(i));
+            if (i < chooselist.childCount) { LevelChoose_FadeIn(chooselist.GetChild(i)); }   //the last page may hold fewer levels
             LevelChoose_FadeOut(chooselist.GetChild(i - maxlevelshow), true);
 
             yield return new WaitForSeconds(subscript.fadeoutinterval);
@@ -662,7 +663,7 @@ public class SubFunction
         {
             LevelChoose_FadeIn(chooselist.GetChild(i));
 
-            LevelChoose_FadeOut(chooselist.GetChild(i + maxlevelshow),false);
+            if (i + maxlevelshow < chooselist.childCount) { LevelChoose_FadeOut(chooselist.GetChild(i + maxlevelshow),false); }
 
             yield return new WaitForSeconds(subscript.fadeoutinterval);
         }

@@ -16,8 +16,9 @@ public sealed class Game : IDisposable
     public string SaveFile => Path.Combine(Dir, "Save", "Save");
     public string CloudFile => Path.Combine(Dir, "Cloud", "Save");
 
-    public Game()
+    public Game(int levels = 24)
     {
+        Scenes.LevelCount = levels;
         Directory.CreateDirectory(Path.Combine(Dir, "Save"));
         Directory.CreateDirectory(Path.Combine(Dir, "Cloud"));
         Extension_Script.SaveFilePath = Path.Combine(Dir, "Save") + "/";

@@ -125,6 +125,18 @@ public class StartTests
         g.Player.Key("RightArrow");
         g.Player.Wait(1);
         Assert.Equal(1, SubFunction.currentlevelshow);
+
+        using var odd = new Game(15).Started();     // the last page holds three levels
+        Transform level11 = Game.Find("Scene/MainPage/LevelController/Level11");
+        Transform level14 = Game.Find("Scene/MainPage/LevelController/Level14");
+        odd.Player.Key("RightArrow");
+        odd.Player.Wait(1);
+        Assert.Equal(level14.GetComponent<ObjectDefault_Script>().Dpos, level14.position);
+        Assert.Equal(-10, level11.position.x, 3);
+        odd.Player.Key("LeftArrow");
+        odd.Player.Wait(1);
+        Assert.Equal(level11.GetComponent<ObjectDefault_Script>().Dpos, level11.position);
+        Assert.Equal(18, level14.position.x, 3);
     }
 
     [Fact]
@@ -142,6 +154,16 @@ public class StartTests
         Assert.All(shards, s => Assert.Equal((Vector3)PuzzleController_Script.PosSort[s.CurrentValue], s.transform.localPosition));
         Assert.True(Game.Find("Scene/LevelPage/SkipLevel").gameObject.activeSelf);
         Assert.False(Game.Find("Scene/LevelPage/Replay").gameObject.activeSelf);
+        Assert.False(Game.Find("Scene/MainPage").gameObject.activeSelf);
+
+        using var last = new Game(15);              // a level on a last page of three
+        File.WriteAllText(last.SaveFile, Game.SaveJson(12));
+        last.Started();
+        last.Click("Scene/MainPage/LevelChoose_Next");
+        last.Player.Wait(1);
+        last.Click("Scene/MainPage/LevelController/Level12");
+        last.Player.Wait(2.5f);
+        Assert.Equal(4, PuzzleController_Script.PuzzleShardList.Length);
         Assert.False(Game.Find("Scene/MainPage").gameObject.activeSelf);
     }
 
