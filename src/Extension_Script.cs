@@ -19,6 +19,7 @@ public static class Extension_Script
         GameObject PlaySoundObject = new GameObject();
         AudioSource AS = PlaySoundObject.AddComponent<AudioSource>();
         AS.clip = ac;
+        AS.volume = volume;
         AS.outputAudioMixerGroup = SettingControl_Script.MainMixer.FindMatchingGroups("Sound")[0];
         AS.Play();
         IEanimation_Script IE = PlaySoundObject.AddComponent<IEanimation_Script>();
@@ -68,6 +69,7 @@ public static class Extension_Script
     public static void ToSaveFile<T>(this T c,string FileName) where T : class
     {
         string json = JsonUtility.ToJson(c, true);
+        Directory.CreateDirectory(SaveFilePath);
         File.WriteAllText(SaveFilePath + FileName, json);
     }
     public static T FromSaveFile<T>(this T c, string FileName) where T : class

@@ -309,6 +309,8 @@ public class IEanimation_Script : MonoBehaviour
     {
         var t = IE.transform;
         var originalrotate = t.rotation.eulerAngles;
+        //read back as 0-360: start from the signed angle, so a small negative one turns the short way
+        originalrotate = new Vector3(Mathf.DeltaAngle(0, originalrotate.x), Mathf.DeltaAngle(0, originalrotate.y), Mathf.DeltaAngle(0, originalrotate.z));
         if (curve == null)
         {
             curve = DefaultCurve;

@@ -104,8 +104,10 @@ public class InteractSlider_Script : Interact_Script
     /// </summary>
     public void Slider_ClickDrag()
     {
-        SliderEnd.AddListener(() =>
+        UnityAction end = null;
+        end = () =>
         {
+            SliderEnd.RemoveListener(end);   //one drag, one end
             IsSliding = false;
             Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             pos.z = transform.position.z;
@@ -113,7 +115,8 @@ public class InteractSlider_Script : Interact_Script
             {
                 OnMouseExit();
             }
-        });
+        };
+        SliderEnd.AddListener(end);
         IsSliding = true;
         Vector3 a = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         a.z = SliderChildObject.position.z;

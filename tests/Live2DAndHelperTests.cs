@@ -145,6 +145,10 @@ public class Live2DAndHelperTests
         Assert.NotEqual(new Vector3(3, 2), box.position);
         g.Player.Wait(0.6f);
         Assert.Equal((new Vector3(3, 2), Vector3.one * 2, 2), (box.position, box.localScale, ended));
+        box.rotation = Quaternion.Euler(0, 0, -10);   // read back as 350: turns the short way to 0
+        box.RotatetoByTime(Vector3.zero, 1);
+        g.Player.Wait(0.5f);
+        Assert.True(Quaternion.Angle(box.rotation, Quaternion.identity) < 10);
 
         AudioClip clip = DataPlaceHolder_Script.odata.SoundList[0];
         Transform played = clip.PlaySound();

@@ -64,6 +64,7 @@ public class SettingsTests
     {
         using var g = new Game().Started();
         Assert.False(Screen.fullScreen);
+        Directory.Delete(Path.GetDirectoryName(g.SaveFile));    // the first save makes the folder
         g.Click(UI + "FullScreen");
         Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
         g.Player.Wait(1);

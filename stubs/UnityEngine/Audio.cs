@@ -21,6 +21,7 @@ namespace UnityEngine
     {
         float playedAt = float.NegativeInfinity;
         public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1;
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
         public void Play() { playedAt = Time.time; }
         /// <summary>True for the clip's length after Play.</summary>

@@ -12,6 +12,7 @@ namespace UnityEngine.Events
         readonly List<UnityAction> runtime = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { runtime.Add(call); }
+        public void RemoveListener(UnityAction call) { runtime.Remove(call); }
         /// <summary>A listener as a scene sets it up.</summary>
         public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
         public int GetPersistentEventCount() => persistent.Count;
