@@ -43,6 +43,21 @@ public sealed class Game : IDisposable
         Player.Wait(1.5f);
         return this;
     }
+    /// <summary>A started game with the first levels cleared, level n entered.</summary>
+    public static Game Enter(int n, int cleared = 0, int levels = 24)
+    {
+        var g = new Game(levels);
+        File.WriteAllText(g.SaveFile, SaveJson(cleared));
+        g.Started();
+        if (n >= SubFunction.maxlevelshow)
+        {
+            g.Player.Key("RightArrow");
+            g.Player.Wait(1);
+        }
+        g.Click("Scene/MainPage/LevelController/Level" + n);
+        g.Player.Wait(2.5f);
+        return g;
+    }
     /// <summary>A save whose first levels are cleared.</summary>
     public static string SaveJson(int cleared, string video = "", string sound = "")
     {

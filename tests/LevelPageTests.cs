@@ -11,21 +11,6 @@ public class LevelPageTests
 {
     const string Page = "Scene/LevelPage/";
 
-    /// <summary>A started game with the first levels cleared, level n entered.</summary>
-    static Game Enter(int n, int cleared = 0)
-    {
-        var g = new Game();
-        File.WriteAllText(g.SaveFile, Game.SaveJson(cleared));
-        g.Started();
-        if (n >= SubFunction.maxlevelshow)
-        {
-            g.Player.Key("RightArrow");
-            g.Player.Wait(1);
-        }
-        g.Click("Scene/MainPage/LevelController/Level" + n);
-        g.Player.Wait(2.5f);
-        return g;
-    }
     static bool Cleared(int level) => Game.Save.OverAllSD.GameSD.LevelSD[level].ClearedSD;
     static bool Shown(string button) => Game.Find(Page + button).gameObject.activeSelf && Game.Get<Collider2D>(Page + button).enabled;
     static void AssertCompleted(Game g, int level)
@@ -45,7 +30,7 @@ public class LevelPageTests
     public void J6_DraggingSwapsShardsAndTheLastSwapCompletesTheLevel()
     {
         Random.InitState(7);
-        using var g = Enter(0);
+        using var g = Game.Enter(0);
         var shards = PuzzleController_Script.PuzzleShardList;
         Assert.False(PuzzleController_Script.PuzzleShardCompleteCheck());
 
@@ -73,12 +58,12 @@ public class LevelPageTests
     [Fact]
     public void J7_SkipByButtonAndByReturnCompletesTheLevel()
     {
-        using (var g = Enter(0))
+        using (var g = Game.Enter(0))
         {
             g.Click(Page + "SkipLevel");
             AssertCompleted(g, 0);
         }
-        using (var g = Enter(1, 1))
+        using (var g = Game.Enter(1, 1))
         {
             g.Player.Key("Return");
             AssertCompleted(g, 1);
@@ -88,7 +73,7 @@ public class LevelPageTests
     [Fact]
     public void J8_NextAndPreviousLevelWrapAndFollowTheClearedState()
     {
-        using (var g = Enter(0, 1))
+        using (var g = Game.Enter(0, 1))
         {
             g.Click(Page + "NextLevel");
             g.Player.Wait(2);
@@ -103,7 +88,7 @@ public class LevelPageTests
             Assert.True(Shown("FullScreen") && Shown("Replay") && Shown("NextLevel"));
             Assert.False(Shown("SkipLevel"));
         }
-        using (var g = Enter(0, Scenes.LevelCount))
+        using (var g = Game.Enter(0, Scenes.LevelCount))
         {
             g.Player.Key("LeftArrow");
             g.Player.Wait(2);
@@ -118,7 +103,7 @@ public class LevelPageTests
     [Fact]
     public void J9_FullViewScalesThePictureAndSpaceOrEscapeReturns()
     {
-        using var g = Enter(0, Scenes.LevelCount);
+        using var g = Game.Enter(0, Scenes.LevelCount);
         Transform tex = Game.Find(Page + "PuzzleTex");
         g.Click(Page + "FullScreen");
         g.Player.Wait(1.5f);
@@ -151,7 +136,7 @@ public class LevelPageTests
     [Fact]
     public void J10_ReplayAndRDealANewShuffledBoard()
     {
-        using var g = Enter(3, 4);
+        using var g = Game.Enter(3, 4);
         g.Click(Page + "Replay");
         g.Player.Wait(1);
         Assert.Equal(12, Game.Find(Page + "PuzzleTex").childCount);
@@ -166,7 +151,7 @@ public class LevelPageTests
     [Fact]
     public void J11_BackReturnsToTheChoosePageItCameFrom()
     {
-        using var g = Enter(13, 14);
+        using var g = Game.Enter(13, 14);
         g.Click(Page + "LastPage");
         g.Player.Wait(2);
         Assert.False(Game.Find("Scene/LevelPage").gameObject.activeSelf);
@@ -186,7 +171,7 @@ public class LevelPageTests
     public void J16_HoverRaisesAndLowersButtonHoverButNotDuringADrag()
     {
         Random.InitState(7);
-        using var g = Enter(0);
+        using var g = Game.Enter(0);
         Transform skip = Game.Find(Page + "SkipLevel");
         g.MoveTo(skip.position);
         g.Player.Wait(1);

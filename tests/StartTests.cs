@@ -142,11 +142,7 @@ public class StartTests
     [Fact]
     public void J5_UnclearedLevelOpensAsShuffledShards()
     {
-        using var open = new Game();
-        File.WriteAllText(open.SaveFile, Game.SaveJson(3));
-        open.Started();
-        open.Click("Scene/MainPage/LevelController/Level3");
-        open.Player.Wait(2.5f);
+        using var open = Game.Enter(3, 3);
         Transform tex = Game.Find("Scene/LevelPage/PuzzleTex");
         Assert.Equal(12, tex.childCount);
         var shards = PuzzleController_Script.PuzzleShardList;
@@ -156,13 +152,7 @@ public class StartTests
         Assert.False(Game.Find("Scene/LevelPage/Replay").gameObject.activeSelf);
         Assert.False(Game.Find("Scene/MainPage").gameObject.activeSelf);
 
-        using var last = new Game(15);              // a level on a last page of three
-        File.WriteAllText(last.SaveFile, Game.SaveJson(12));
-        last.Started();
-        last.Click("Scene/MainPage/LevelChoose_Next");
-        last.Player.Wait(1);
-        last.Click("Scene/MainPage/LevelController/Level12");
-        last.Player.Wait(2.5f);
+        using var last = Game.Enter(12, 12, 15);    // a level on a last page of three
         Assert.Equal(4, PuzzleController_Script.PuzzleShardList.Length);
         Assert.False(Game.Find("Scene/MainPage").gameObject.activeSelf);
     }
@@ -170,11 +160,7 @@ public class StartTests
     [Fact]
     public void J5_ClearedLevelOpensAsTheWholePicture()
     {
-        using var g = new Game();
-        File.WriteAllText(g.SaveFile, Game.SaveJson(1));
-        g.Started();
-        g.Click("Scene/MainPage/LevelController/Level0");
-        g.Player.Wait(2.5f);
+        using var g = Game.Enter(0, 1);
         Transform tex = Game.Find("Scene/LevelPage/PuzzleTex");
         Assert.Equal(0, tex.childCount);
         Assert.Equal(0.75f, tex.localScale.x, 3);
