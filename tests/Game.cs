@@ -16,7 +16,9 @@ public sealed class Game : IDisposable
     public string SaveFile => Path.Combine(Dir, "Save", "Save");
     public string CloudFile => Path.Combine(Dir, "Cloud", "Save");
 
-    public Game(int levels = 24)
+    const int Levels = 24;
+
+    public Game(int levels = Levels)
     {
         Scenes.LevelCount = levels;
         Directory.CreateDirectory(Path.Combine(Dir, "Save"));
@@ -34,6 +36,7 @@ public sealed class Game : IDisposable
     public void Dispose()
     {
         Directory.Delete(Dir, true);
+        Scenes.LevelCount = Levels;     // a later test may read it before its game is made
     }
 
     /// <summary>Scene 1 loaded and its choose page in.</summary>
@@ -44,7 +47,7 @@ public sealed class Game : IDisposable
         return this;
     }
     /// <summary>A started game with the first levels cleared, level n entered.</summary>
-    public static Game Enter(int n, int cleared = 0, int levels = 24)
+    public static Game Enter(int n, int cleared = 0, int levels = Levels)
     {
         var g = new Game(levels);
         File.WriteAllText(g.SaveFile, SaveJson(cleared));
