@@ -340,7 +340,7 @@ public static class Extension_Script
         {
             IE.StopCoroutine(IE.IETransRotateTo);
         }
-        IE.IETransRotateTo = IEanimation_Script.TransRoatate_RotatetoByTime(IE, rotate, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransRotateTo);
+        IE.IETransRotateTo = IEanimation_Script.TransRotate_RotatetoByTime(IE, rotate, time, curve, Updateevent, Endevent); IE.StartCoroutine(IE.IETransRotateTo);
     }
     public static void RotateToByDistance(this Transform t, Vector3 rotate, float SpeedTreshold = 0, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {

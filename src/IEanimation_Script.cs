@@ -305,7 +305,7 @@ public class IEanimation_Script : MonoBehaviour
     /// <param name="Updateevent"></param>
     /// <param name="Endevent"></param>
     /// <returns></returns>
-    public static IEnumerator TransRoatate_RotatetoByTime(IEanimation_Script IE, Vector3 rotate, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
+    public static IEnumerator TransRotate_RotatetoByTime(IEanimation_Script IE, Vector3 rotate, float time = 1, AnimationCurve curve = null, UnityEvent Updateevent = null, UnityEvent Endevent = null)
     {
         var t = IE.transform;
         var originalrotate = t.rotation.eulerAngles;

@@ -930,7 +930,7 @@ public class SubFunction
         }
         if (!PuzzleFullView)
         {
-            Puzzle_LevelButotnTrueFlaseCheck();
+            Puzzle_LevelButtonTrueFalseCheck();
         }
         
     }
@@ -947,7 +947,7 @@ public class SubFunction
         int level = PuzzleController_Script.PuzzleIndex;
         Puzzle_LevelFadeOut(levelpage.Find("PuzzleTex"),true);
         
-        Puzzle_LevelButotnTrueFlaseCheck();
+        Puzzle_LevelButtonTrueFalseCheck();
 
         if (CustomSaveData_Script.staticsd.OverAllSD.GameSD.LevelSD[level].ClearedSD)
         {
@@ -970,12 +970,12 @@ public class SubFunction
         }
         if (!PuzzleFullView)
         {
-            Puzzle_LevelButotnTrueFlaseCheck();
+            Puzzle_LevelButtonTrueFalseCheck();
         }
     }
 
     //Check level is cleaered for last & next level on back and skip botton
-    public static void Puzzle_LevelButotnTrueFlaseCheck()
+    public static void Puzzle_LevelButtonTrueFalseCheck()
     {
         #region SkipBack
         int level = PuzzleController_Script.PuzzleIndex;
@@ -1114,7 +1114,7 @@ public class SubFunction
         {
             Puzzle_PuzzleFullViewFadeOut(t);
         }
-        Puzzle_LevelButotnTrueFlaseCheck();
+        Puzzle_LevelButtonTrueFalseCheck();
     }
 
     public static void Puzzle_Retry()
