@@ -39,17 +39,17 @@ public class PuzzleShard_Script : MonoBehaviour
 	/// </summary>
 	private void ShardMattUpdate()
 	{
-		int xpraseted = PuzzleController_Script.Xratio;
-		int paraty = PuzzleController_Script.Yratio;
+		int xratio = PuzzleController_Script.Xratio;
+		int yratio = PuzzleController_Script.Yratio;
 		int unity = 0;
 		int unitx = Value;
-		while (unitx >= xpraseted)
+		while (unitx >= xratio)
 		{
-			unitx -= xpraseted;
+			unitx -= xratio;
 			unity++;
 		}
-		matt.SetVector("_Tilling", new Vector2(1f / xpraseted, 1f / paraty));
-		matt.SetVector("_Offset", new Vector2(unitx / (float)xpraseted, unity / (float)paraty));
+		matt.SetVector("_Tilling", new Vector2(1f / xratio, 1f / yratio));
+		matt.SetVector("_Offset", new Vector2(unitx / (float)xratio, unity / (float)yratio));
 	}
 
 	//Event code

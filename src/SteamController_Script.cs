@@ -23,12 +23,12 @@ public static class SteamController_Script
     /// <summary>
     /// 在游戏内部打开Steam网页
     /// </summary>
-    /// <param name="urp"></param>
-    public static void OpenWebPage(string urp)
+    /// <param name="url"></param>
+    public static void OpenWebPage(string url)
     {
         if (SteamManager.Initialized)
         {
-            SteamFriends.ActivateGameOverlayToWebPage(urp);
+            SteamFriends.ActivateGameOverlayToWebPage(url);
         }
     }
 
