@@ -35,8 +35,7 @@ public class CustomSaveData_Script : MonoBehaviour
             string E = SteamController_Script.CloudFileRead($"Save");
             if(E != null && E != "")
             {
-                OverAllSaveData tempsd = new OverAllSaveData();
-                tempsd = E.JsonToClass<OverAllSaveData>();
+                OverAllSaveData tempsd = E.JsonToClass<OverAllSaveData>();
                 if (tempsd != null)
                 {
                     OverAllSD = tempsd;

@@ -43,7 +43,7 @@ public class PuzzleController_Script : MonoBehaviour
 		// image (ratio 1.333) with 4 columns gives xsize = 10.8*1.333/4 = 3.6.
 		float xsize = (19.2f / Xratio);
 		float ysize = (10.8f / Yratio);
-		float ratio = (float)CurrentLevelHold.Texture.width / (float)CurrentLevelHold.Texture.height;
+		float ratio = (float)CurrentLevelHold.Texture.width / CurrentLevelHold.Texture.height;
 		Vector2 center;
 		if (ratio > 1.777777778f)
 		{

@@ -296,9 +296,8 @@ public class SubFunction
         s.sprite = DataPlaceHolder_Script.odata.LevelList[PuzzleController_Script.PuzzleIndex].Sprite;
         t.position = Vector3.zero;
         t.localScale = Vector3.zero;
-        var scale = Vector3.one * 0.75f;
 
-        t.ScaletoByTime(scale, subscript.puzzlescalespeed, subscript.puzzlescalecurve);
+        t.ScaletoByTime(Vector3.one * 0.75f, subscript.puzzlescalespeed, subscript.puzzlescalecurve);
 
     }
 
@@ -323,15 +322,13 @@ public class SubFunction
     //Puzzle & Puzzle UI are all moving when full view is triggered
     public static void Puzzle_PuzzleFullViewShow(Transform t)
     {
-        var scale = Vector3.one;
-        t.ScaletoByTime(scale, subscript.fullscalespeed, subscript.fullscalecurve);
+        t.ScaletoByTime(Vector3.one, subscript.fullscalespeed, subscript.fullscalecurve);
     }
 
     //Puzzle & Puzzle UI are all moving when full view is canceled
     public static void Puzzle_PuzzleFullViewFadeOut(Transform t)
     {
-        var scale = Vector3.one * 0.75f;
-        t.ScaletoByTime(scale, subscript.fullscalespeed,subscript.fullscalecurve);
+        t.ScaletoByTime(Vector3.one * 0.75f, subscript.fullscalespeed,subscript.fullscalecurve);
     }
 
 
