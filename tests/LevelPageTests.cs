@@ -5,7 +5,7 @@ using UnityEngine.VFX;
 using Xunit;
 
 /// <summary>
-/// J6-J11, J16: the level page, through the player's mouse and keys; then the rules they rest on.
+/// The level page, through the player's mouse and keys; then the rules they rest on.
 /// </summary>
 public class LevelPageTests
 {
@@ -27,7 +27,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J6_DraggingSwapsShardsAndTheLastSwapCompletesTheLevel()
+    public void DraggingSwapsShardsAndTheLastSwapCompletesTheLevel()
     {
         Random.InitState(7);
         using var g = Game.Enter(0);
@@ -56,7 +56,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J7_SkipByButtonAndByReturnCompletesTheLevel()
+    public void SkipByButtonAndByReturnCompletesTheLevel()
     {
         using (var g = Game.Enter(0))
         {
@@ -71,7 +71,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J8_NextAndPreviousLevelWrapAndFollowTheClearedState()
+    public void NextAndPreviousLevelWrapAndFollowTheClearedState()
     {
         using (var g = Game.Enter(0, 1))
         {
@@ -101,7 +101,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J9_FullViewScalesThePictureAndSpaceOrEscapeReturns()
+    public void FullViewScalesThePictureAndSpaceOrEscapeReturns()
     {
         using var g = Game.Enter(0, Scenes.LevelCount);
         Transform tex = Game.Find(Page + "PuzzleTex");
@@ -134,7 +134,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J10_ReplayAndRDealANewShuffledBoard()
+    public void ReplayAndRDealANewShuffledBoard()
     {
         using var g = Game.Enter(3, 4);
         g.Click(Page + "Replay");
@@ -149,7 +149,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J11_BackReturnsToTheChoosePageItCameFrom()
+    public void BackReturnsToTheChoosePageItCameFrom()
     {
         using var g = Game.Enter(13, 14);
         g.Click(Page + "LastPage");
@@ -168,7 +168,7 @@ public class LevelPageTests
     }
 
     [Fact]
-    public void J16_HoverRaisesAndLowersButtonHoverButNotDuringADrag()
+    public void HoverRaisesAndLowersButtonHoverButNotDuringADrag()
     {
         Random.InitState(7);
         using var g = Game.Enter(0);

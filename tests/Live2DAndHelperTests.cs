@@ -13,7 +13,7 @@ using UnityEngine.VFX;
 using Xunit;
 
 /// <summary>
-/// J17-J23: the Live2D components on the player's scene 2, the grid layout and the helpers.
+/// The Live2D components on the player's scene 2, the grid layout and the helpers.
 /// </summary>
 public class Live2DAndHelperTests
 {
@@ -25,7 +25,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J18_ParameterIsPinnedUntilReleased()
+    public void ParameterIsPinnedUntilReleased()
     {
         using var g = new Game();
         Transform model = Model(g);
@@ -46,7 +46,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J19_AClickListsTheDrawablesUnderIt()
+    public void AClickListsTheDrawablesUnderIt()
     {
         using var g = new Game();
         Transform model = Model(g);
@@ -60,7 +60,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J20_IdleLoopsAndAPlayedClipTakesOverUntilItEnds()
+    public void IdleLoopsAndAPlayedClipTakesOverUntilItEnds()
     {
         using var g = new Game();
         Transform model = Model(g);
@@ -82,7 +82,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J21_LookTargetFollowsTheMouseWhileHeld()
+    public void LookTargetFollowsTheMouseWhileHeld()
     {
         using var g = new Game();
         var look = Model(g).GetComponent<CubismLookController>();
@@ -97,7 +97,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J22_ChangeExpressionSetsTheModelsExpression()
+    public void ChangeExpressionSetsTheModelsExpression()
     {
         using var g = new Game();
         Transform model = Model(g);
@@ -106,7 +106,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J17_GridLayoutPlacesHidesAndRemovesCopies()
+    public void GridLayoutPlacesHidesAndRemovesCopies()
     {
         using var g = new Game();
         g.Player.Scene(2);
@@ -132,7 +132,7 @@ public class Live2DAndHelperTests
     }
 
     [Fact]
-    public void J23_HelpersTweenPlayBurstAndSave()
+    public void HelpersTweenPlayBurstAndSave()
     {
         using var g = new Game().Started();
         var box = new GameObject("Box").transform;

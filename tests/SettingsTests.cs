@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J2 (the cloud), achievements, J12-J15: settings and Steam through the player's scene 1; then the
+/// The cloud save, achievements, settings and Steam through the player's scene 1; then the
 /// conversions they rest on.
 /// </summary>
 public class SettingsTests
@@ -13,7 +13,7 @@ public class SettingsTests
     const string UI = "Scene/MainPage/UI/";
 
     [Fact]
-    public void J2_CloudSaveWinsAndIsCopiedToTheLocalFile()
+    public void CloudSaveWinsAndIsCopiedToTheLocalFile()
     {
         using var g = new Game();
         File.WriteAllText(g.SaveFile, Game.SaveJson(1));
@@ -36,7 +36,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J12_TheSliderSetsMasterVolumeAndTheDragEndSaves()
+    public void TheSliderSetsMasterVolumeAndTheDragEndSaves()
     {
         using var g = new Game();
         File.WriteAllText(g.SaveFile, Game.SaveJson(0, "", "\"MasterVolumeSD\":0.5"));
@@ -60,7 +60,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J13_FullScreenTogglesSavesAndIsAppliedOnTheNextStart()
+    public void FullScreenTogglesSavesAndIsAppliedOnTheNextStart()
     {
         using var g = new Game().Started();
         Assert.False(Screen.fullScreen);
@@ -79,7 +79,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J14_StoreOpensTheStorePageInTheOverlay()
+    public void StoreOpensTheStorePageInTheOverlay()
     {
         using var g = new Game().Started();
         string output = Game.Output(() => g.Click(UI + "Store"));
@@ -87,7 +87,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J15_QuitEndsThePlayer()
+    public void QuitEndsThePlayer()
     {
         using var g = new Game().Started();
         g.Click(UI + "Quit");

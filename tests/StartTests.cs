@@ -6,12 +6,12 @@ using UnityEngine.VFX;
 using Xunit;
 
 /// <summary>
-/// J1-J5: the logo, start-up, the level choose page, paging and entering a level, through the player.
+/// The logo, start-up, the level choose page, paging and entering a level, through the player.
 /// </summary>
 public class StartTests
 {
     [Fact]
-    public void J1_LogoFadesInBurstsAndLoadsTheGameAt4_5Seconds()
+    public void LogoFadesInBurstsAndLoadsTheGameAt4_5Seconds()
     {
         using var g = new Game();
         g.Player.Scene(0);
@@ -37,7 +37,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J2_LocalSaveIsLoadedAndItsSettingsApplied()
+    public void LocalSaveIsLoadedAndItsSettingsApplied()
     {
         using var g = new Game();
         File.WriteAllText(g.SaveFile, Game.SaveJson(2,
@@ -57,7 +57,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J2_FreshStartKeepsTheSceneDefaults()
+    public void FreshStartKeepsTheSceneDefaults()
     {
         using var g = new Game();
         g.Player.Scene(1);
@@ -70,7 +70,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J3_OnlyClearedAndTheNextPlayableLevelTakeAClick()
+    public void OnlyClearedAndTheNextPlayableLevelTakeAClick()
     {
         using var g = new Game().Started();
         Transform level1 = Game.Find("Scene/MainPage/LevelController/Level1");
@@ -97,7 +97,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J4_PagesMoveByButtonAndArrowsAndStopAtTheEnds()
+    public void PagesMoveByButtonAndArrowsAndStopAtTheEnds()
     {
         using var g = new Game().Started();
         Transform level0 = Game.Find("Scene/MainPage/LevelController/Level0");
@@ -140,7 +140,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J5_UnclearedLevelOpensAsShuffledShards()
+    public void UnclearedLevelOpensAsShuffledShards()
     {
         using var open = Game.Enter(3, 3);
         Transform tex = Game.Find("Scene/LevelPage/PuzzleTex");
@@ -158,7 +158,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J5_ClearedLevelOpensAsTheWholePicture()
+    public void ClearedLevelOpensAsTheWholePicture()
     {
         using var g = Game.Enter(0, 1);
         Transform tex = Game.Find("Scene/LevelPage/PuzzleTex");
